@@ -1,0 +1,43 @@
+using Cn.Talvotec.Security.RSA.Data;
+using Cn.Talvotec.Security.RSA.Core;
+using Cn.Talvotec.Security.RSA.Key;
+
+namespace Cn.Talvotec.Security.RSA.Test
+{
+    class Program
+    {
+        static void Main(string[] args)
+        {
+            KeyPair keyPairPEM = KeyGenerator.GenerateKeyPair(KeyFormat.XML);
+            // Each conversion starts from the previous pair, so the PEM pair at the end has gone
+            // through the ASN and XML conversions and a fault in any of them shows up in every
+            // later check.
+            KeyPair keyPairASN = keyPairPEM.ToASNKeyPair();
+            KeyPair keyPairXML = keyPairASN.ToXMLKeyPair();
+            KeyPair keyPairPEM2 = keyPairXML.ToPEMKeyPair();
+            string privateKeyXML = keyPairXML.PrivateKey;
+            string publicKeyXML = keyPairXML.PublicKey;
+            KeyWorker keyWorkerXML = new KeyWorker(privateKeyXML, KeyFormat.XML);
+            KeyWorker keyWorkerXML2 = new KeyWorker(publicKeyXML, KeyFormat.XML);
+
+            // The public key encrypts and the private key decrypts; printing the same greeting
+            // back shows that the pair matches.
+            System.Console.WriteLine(keyWorkerXML.Decrypt(keyWorkerXML2.Encrypt("你好！世界")));
+            // This runs the other direction, with the private key encrypting and the public key
+            // decrypting.
+            System.Console.WriteLine(keyWorkerXML2.Decrypt(keyWorkerXML.Encrypt("你好！中国")));
+
+            keyWorkerXML = new KeyWorker(keyPairASN.PrivateKey, KeyFormat.ASN);
+            keyWorkerXML2 = new KeyWorker(keyPairASN.PublicKey, KeyFormat.ASN);
+
+            System.Console.WriteLine(keyWorkerXML.Decrypt(keyWorkerXML2.Encrypt("你好！世界")));
+            System.Console.WriteLine(keyWorkerXML2.Decrypt(keyWorkerXML.Encrypt("你好！中国")));
+
+            keyWorkerXML = new KeyWorker(keyPairPEM2.PrivateKey, KeyFormat.PEM);
+            keyWorkerXML2 = new KeyWorker(keyPairPEM2.PublicKey, KeyFormat.PEM);
+
+            System.Console.WriteLine(keyWorkerXML.Decrypt(keyWorkerXML2.Encrypt("你好！世界")));
+            System.Console.WriteLine(keyWorkerXML2.Decrypt(keyWorkerXML.Encrypt("你好！中国")));
+        }
+    }
+}
