@@ -1,0 +1,1 @@
+dotnet run --project src | diff tests/expected.txt - && echo "1 passed, 0 failed"
