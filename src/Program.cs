@@ -8,13 +8,13 @@ namespace Cn.Talvotec.Security.RSA.Test
     {
         static void Main(string[] args)
         {
-            KeyPair keyPairPEM = KeyGenerator.GenerateKeyPair(KeyFormat.XML);
+            KeyPair keyPair = KeyGenerator.GenerateKeyPair(KeyFormat.XML);
             // Each conversion starts from the previous pair, so the PEM pair at the end has gone
             // through the ASN and XML conversions and a fault in any of them shows up in every
             // later check.
-            KeyPair keyPairASN = keyPairPEM.ToASNKeyPair();
+            KeyPair keyPairASN = keyPair.ToASNKeyPair();
             KeyPair keyPairXML = keyPairASN.ToXMLKeyPair();
-            KeyPair keyPairPEM2 = keyPairXML.ToPEMKeyPair();
+            KeyPair keyPairPEM = keyPairXML.ToPEMKeyPair();
             string privateKeyXML = keyPairXML.PrivateKey;
             string publicKeyXML = keyPairXML.PublicKey;
             KeyWorker keyWorkerXML = new KeyWorker(privateKeyXML, KeyFormat.XML);
@@ -33,8 +33,8 @@ namespace Cn.Talvotec.Security.RSA.Test
             System.Console.WriteLine(keyWorkerXML.Decrypt(keyWorkerXML2.Encrypt("你好！世界")));
             System.Console.WriteLine(keyWorkerXML2.Decrypt(keyWorkerXML.Encrypt("你好！中国")));
 
-            keyWorkerXML = new KeyWorker(keyPairPEM2.PrivateKey, KeyFormat.PEM);
-            keyWorkerXML2 = new KeyWorker(keyPairPEM2.PublicKey, KeyFormat.PEM);
+            keyWorkerXML = new KeyWorker(keyPairPEM.PrivateKey, KeyFormat.PEM);
+            keyWorkerXML2 = new KeyWorker(keyPairPEM.PublicKey, KeyFormat.PEM);
 
             System.Console.WriteLine(keyWorkerXML.Decrypt(keyWorkerXML2.Encrypt("你好！世界")));
             System.Console.WriteLine(keyWorkerXML2.Decrypt(keyWorkerXML.Encrypt("你好！中国")));
