@@ -15,10 +15,8 @@ namespace Cn.Talvotec.Security.RSA.Test
             KeyPair keyPairASN = keyPair.ToASNKeyPair();
             KeyPair keyPairXML = keyPairASN.ToXMLKeyPair();
             KeyPair keyPairPEM = keyPairXML.ToPEMKeyPair();
-            string privateKeyXML = keyPairXML.PrivateKey;
-            string publicKeyXML = keyPairXML.PublicKey;
-            KeyWorker keyWorkerXML = new KeyWorker(privateKeyXML, KeyFormat.XML);
-            KeyWorker keyWorkerXML2 = new KeyWorker(publicKeyXML, KeyFormat.XML);
+            KeyWorker keyWorkerXML = new KeyWorker(keyPairXML.PrivateKey, KeyFormat.XML);
+            KeyWorker keyWorkerXML2 = new KeyWorker(keyPairXML.PublicKey, KeyFormat.XML);
 
             // The public key encrypts and the private key decrypts; printing the same greeting
             // back shows that the pair matches.
