@@ -15,27 +15,27 @@ namespace Cn.Talvotec.Security.RSA.Test
             KeyPair keyPairASN = keyPair.ToASNKeyPair();
             KeyPair keyPairXML = keyPairASN.ToXMLKeyPair();
             KeyPair keyPairPEM = keyPairXML.ToPEMKeyPair();
-            KeyWorker keyWorkerXML = new KeyWorker(keyPairXML.PrivateKey, KeyFormat.XML);
-            KeyWorker keyWorkerXML2 = new KeyWorker(keyPairXML.PublicKey, KeyFormat.XML);
+            KeyWorker privateKeyWorker = new KeyWorker(keyPairXML.PrivateKey, KeyFormat.XML);
+            KeyWorker publicKeyWorker = new KeyWorker(keyPairXML.PublicKey, KeyFormat.XML);
 
             // The public key encrypts and the private key decrypts; printing the same greeting
             // back shows that the pair matches.
-            System.Console.WriteLine(keyWorkerXML.Decrypt(keyWorkerXML2.Encrypt("你好！世界")));
+            System.Console.WriteLine(privateKeyWorker.Decrypt(publicKeyWorker.Encrypt("你好！世界")));
             // This runs the other direction, with the private key encrypting and the public key
             // decrypting.
-            System.Console.WriteLine(keyWorkerXML2.Decrypt(keyWorkerXML.Encrypt("你好！中国")));
+            System.Console.WriteLine(publicKeyWorker.Decrypt(privateKeyWorker.Encrypt("你好！中国")));
 
-            keyWorkerXML = new KeyWorker(keyPairASN.PrivateKey, KeyFormat.ASN);
-            keyWorkerXML2 = new KeyWorker(keyPairASN.PublicKey, KeyFormat.ASN);
+            privateKeyWorker = new KeyWorker(keyPairASN.PrivateKey, KeyFormat.ASN);
+            publicKeyWorker = new KeyWorker(keyPairASN.PublicKey, KeyFormat.ASN);
 
-            System.Console.WriteLine(keyWorkerXML.Decrypt(keyWorkerXML2.Encrypt("你好！世界")));
-            System.Console.WriteLine(keyWorkerXML2.Decrypt(keyWorkerXML.Encrypt("你好！中国")));
+            System.Console.WriteLine(privateKeyWorker.Decrypt(publicKeyWorker.Encrypt("你好！世界")));
+            System.Console.WriteLine(publicKeyWorker.Decrypt(privateKeyWorker.Encrypt("你好！中国")));
 
-            keyWorkerXML = new KeyWorker(keyPairPEM.PrivateKey, KeyFormat.PEM);
-            keyWorkerXML2 = new KeyWorker(keyPairPEM.PublicKey, KeyFormat.PEM);
+            privateKeyWorker = new KeyWorker(keyPairPEM.PrivateKey, KeyFormat.PEM);
+            publicKeyWorker = new KeyWorker(keyPairPEM.PublicKey, KeyFormat.PEM);
 
-            System.Console.WriteLine(keyWorkerXML.Decrypt(keyWorkerXML2.Encrypt("你好！世界")));
-            System.Console.WriteLine(keyWorkerXML2.Decrypt(keyWorkerXML.Encrypt("你好！中国")));
+            System.Console.WriteLine(privateKeyWorker.Decrypt(publicKeyWorker.Encrypt("你好！世界")));
+            System.Console.WriteLine(publicKeyWorker.Decrypt(privateKeyWorker.Encrypt("你好！中国")));
         }
     }
 }
